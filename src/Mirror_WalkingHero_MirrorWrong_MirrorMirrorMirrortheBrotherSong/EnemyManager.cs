@@ -21,11 +21,11 @@ public class EnemyManager : MonoBehaviour {
     }
     private void SpawnHipster()
     {
-        Instantiate(enemy[1], spawnPoints[1].position, spawnPoints[0].rotation);
+        Instantiate(enemy[1], spawnPoints[1].position, spawnPoints[1].rotation);
     }
 
     private void SpawnCatLady()
     {
-
+        Instantiate(enemy[2], spawnPoints[2].position, spawnPoints[2].rotation);
     }
 }
