@@ -32,7 +32,7 @@ public class EnemyHealth : MonoBehaviour {
         }
     }
 
-    public void die(Vector3 colPonit)
+    public void die(Vector3 colPoint)
     {
         isDead = true;
         Debug.Log("Die()");
@@ -41,7 +41,7 @@ public class EnemyHealth : MonoBehaviour {
         GetComponent<NavMeshAgent> ().enabled = false;
         GetComponent<EnemyMovement>().enabled = false;
         
-        GetComponent<Rigidbody>().AddForce(colPonit * deathDramaticFactor);
+        GetComponent<Rigidbody>().AddForce(colPoint * deathDramaticFactor);
 
         Invoke("destroy",3f);
         anim.SetTrigger("Die");

@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class Weapon : MonoBehaviour
 {
-    private GameObject mainPlayer;
+    private GameObject mainCamera;
 	// Use this for initialization
 	void Start () {
-        mainPlayer = GameObject.FindGameObjectWithTag("MainCamera");
+        mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
 	}
 	
 	// Update is called once per frame
