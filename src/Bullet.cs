@@ -34,7 +34,7 @@ public class Bullet : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag("Enemy"))
+        if (other.CompareTag(Tags.Enemy))
         {
             other.GetComponent<EnemyHealth>().takeHit(1, direction);
         }

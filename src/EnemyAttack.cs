@@ -8,7 +8,7 @@ public class EnemyAttack : MonoBehaviour {
 
 	void Awake () 
     {
-        player = GameObject.FindGameObjectWithTag ("Player");
+        player = GameObject.FindGameObjectWithTag (Tags.Player);
         playerHealth = player.GetComponent<PlayerHealth>();
     }
 

@@ -10,7 +10,7 @@ public class EnemyMovement : MonoBehaviour
 
     void Awake ()
     {
-        player = GameObject.FindGameObjectWithTag ("Player").transform;
+        player = GameObject.FindGameObjectWithTag (Tags.Player).transform;
         enemyHealth = GetComponent<EnemyHealth> ();
         navmesh = GetComponent <NavMeshAgent> ();
         mcamera = GameObject.FindGameObjectWithTag("MainCamera").transform;

@@ -35,7 +35,7 @@ public class Pickup : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag("Player"))
+        if (other.CompareTag(Tags.Player))
         {
             other.GetComponent<PlayerBullets>().AddBullets(myType);
             Destroy(this.gameObject);
